@@ -1,7 +1,3 @@
-using Priretro.AbSettings.Helpers;
-using Converter4Video.Classes;
-using Converter4Video.Helpers;
-using Converter4Video.Models;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using Converter4Video.Constants;
 using Converter4Video.Forms;
 using Converter4Video.Handlers;
 using Converter4Video.Utils;

@@ -1,9 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Converter4Video.Helpers;
-using Converter4Video.Classes;
-using Converter4Video.Models;
-using Priretro.AbSettings.Helpers;
 
 namespace Converter4Video.Controls
 {

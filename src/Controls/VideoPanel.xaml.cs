@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Converter4Video.Constants;
-using Converter4Video.Enums;
 using Converter4Video.Handlers;
 using Converter4Video.Utils;
 namespace Converter4Video.Controls

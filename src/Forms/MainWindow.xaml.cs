@@ -7,7 +7,6 @@ namespace Converter4Video.Forms
     using Converter4Video.Utils;
     using Converter4Video.ViewModel;
     using System.Windows;
-    using Hardcodet.Wpf.TaskbarNotification;
     using System.Windows.Input;
     using AbGui.NotifyIcon;
 

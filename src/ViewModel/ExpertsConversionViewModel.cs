@@ -5,7 +5,6 @@ using Converter4Video.Utils;
 using System.Windows.Input;
 using System.Windows.Controls;
 using Converter4Video.Controls;
-using Converter4Video.Sections;
 using System.Windows.Media;
 
 namespace Converter4Video.ViewModel

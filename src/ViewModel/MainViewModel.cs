@@ -7,7 +7,6 @@ using Converter4Video.Utils;
 using Converter4Video.Controls;
 using System.Windows;
 using System.Diagnostics;
-using Converter4Video.Sections;
 using Converter4Video.Forms;
 using Converter4Video.Handlers;
 
