@@ -710,7 +710,7 @@ namespace Converter4Video
                             aCodec = " -acodec libmp3lame ";
                             aChannel = " -ac 1 ";
                             break;
-                        case "M4v":
+                        case "m4v":
                             vCodec = " -vcodec libx264 ";
                             aCodec = " -acodec libvo_aacenc ";
                             aChannel = " -ac 1 ";
@@ -1196,10 +1196,10 @@ namespace Converter4Video
                     case "X6":
                         videoSize = " -s 360x640 ";
                         break;
-                    case "E-Serie":
+                    case "Eserie":
                         videoSize = " -s 320x240 ";
                         break;
-                    case "N-Serie":
+                    case "Nserie":
                         videoSize = " -s 360x640 ";
                         break;
                     case "Z10":

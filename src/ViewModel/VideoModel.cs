@@ -16,7 +16,7 @@ namespace Converter4Video.ViewModel
         #region Class´ variables
 
         private string _tempPathForView;
-        private bool _hasThumbnail;
+        private bool _hasThumbnail = true;
         private string _title, _fullPath, _duration, _tempDir, _fileName;
         private BitmapImage _thumbnail;
         private string  _fileExtension ;
@@ -58,7 +58,7 @@ namespace Converter4Video.ViewModel
         /// </summary>
         public bool HasThumbnail
         {
-            get { _hasThumbnail = true; return _hasThumbnail; }
+            get { return _hasThumbnail; }
             set { _hasThumbnail = value; }
         }
 
