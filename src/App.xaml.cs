@@ -21,7 +21,6 @@ namespace Converter4Video
         {
             startupTime = DateTime.Now;
             base.OnStartup(e);
-            G.log(G.S.AppName + " " + G.S.AppVersion + " started");
 
             ProgramPreloadWindow.ShowPreloader();
             new MainWindow().Show();

@@ -5,7 +5,7 @@ namespace Converter4Video.Tests
     public class ConverterTests
     {
         [Fact]
-        public void DurationToSecondsReadsFfmpegsDurationAndTime()
+        public void DurationToSecondsReadsFfmpegsDuration()
         {
             string line = "  Duration: 01:02:03.45, start: 0.000000, bitrate: 1205 kb/s";
             string duration = line.Substring(line.IndexOf("Duration: ") + "Duration: ".Length, "00:00:00".Length);
