@@ -401,6 +401,11 @@ namespace Converter4Video
             //path and data
             if (string.IsNullOrEmpty(TargetPath))
             {
+                if (Format.ToLower() == "gp3")
+                {
+                    Format = "3gp";
+                }
+
                 fileName = Path.GetFileNameWithoutExtension(C.ActivVideoView.Titel.Text);
                 directory = Path.Combine(C.ProgramDefaultDirectory, fileName);
 
@@ -1504,9 +1509,18 @@ namespace Converter4Video
                     G.log(_pathToPlay + " could not be loaded!" + fle);
                 }
             }
-            else if (_exitCode == -1 && C.ShowWarning)
+            else if (_exitCode == -1)
             {
-                MessageBox.Show(Language.Instance.ConversionInterrupted, Language.Instance.ConversionInterruptedHint);
+                VideoPanel.LoaderImage.Visibility = System.Windows.Visibility.Hidden;
+                VideoPanel.LoadHintText.Visibility = System.Windows.Visibility.Hidden;
+                VideoPanel.CancelButton.Visibility = System.Windows.Visibility.Hidden;
+                C.IsConverting = false;
+                ReleaseAll();
+
+                if (C.ShowWarning)
+                {
+                    MessageBox.Show(Language.Instance.ConversionInterrupted, Language.Instance.ConversionInterruptedHint);
+                }
             }
         }
         
