@@ -221,7 +221,7 @@ namespace Converter4Video
                 switch (FrameRate)
                 {
                     case "Wie Quelldatei":
-                        frameRate = " -r 24 ";
+                        frameRate = "";
                         break;
                     case "60":
                         frameRate = " -r 60 ";
@@ -300,10 +300,10 @@ namespace Converter4Video
                         aCodec = " -acodec mp2";
                         break;
                     case "ac3":
-                        aCodec = " -acodec libvo_aacenc";
+                        aCodec = " -acodec ac3";
                         break;
                     case "pcm":
-                        aCodec = " -acodec libmp3lame";
+                        aCodec = " -acodec pcm_s16le";
                         break;
                     case "amr":
                         aCodec = " -acodec amrwb";
@@ -334,7 +334,7 @@ namespace Converter4Video
                 switch (SampleRate)
                 {
                     case "Wie Quelldatei":
-                        sRate = " -ar 44100 ";
+                        sRate = "";
                         break;
                     case "96000":
                         sRate = " -ar 96000 ";
@@ -423,7 +423,7 @@ namespace Converter4Video
             PathToOpen = TargetPath;
 
             //ffmpeg comand
-            comand = " -i " + "\"" + SourcePath + "\"" + overwrite + videoSize + vCFrameSyn + vCodec + frameRate + vBitrate + aCodec + aChannel + sRate + aBitrate + "\"" + TargetPath + "\"";
+            comand = " -i " + "\"" + SourcePath + "\"" + overwrite + videoSize + vCFrameSyn + vCodec + frameRate + vBitrate + aCodec + aChannel + sRate + aBitrate + " \"" + TargetPath + "\"";
 
             Bgw = new BackgroundWorker();
             Bgw.WorkerSupportsCancellation = true;
@@ -490,17 +490,17 @@ namespace Converter4Video
             switch (quality)
             {
                 case "TopQuality":
-                    aBitrate = " -b 256 ";
+                    aBitrate = " -ab 256k ";
                     audioChannel = " -ac 2 ";
                     sampleRate = " -ar 48000 ";
                     break;
                 case "Normal":
-                    aBitrate = " -b 128 ";
+                    aBitrate = " -ab 128k ";
                     audioChannel = " -ac 1 ";
                     sampleRate = " -ar 44100 ";
                     break;
                 case "Loud":
-                    aBitrate = " -b 160 ";
+                    aBitrate = " -ab 160k ";
                     audioChannel = " -ac 2 ";
                     sampleRate = " -ar 44100 ";
                     break;
@@ -1955,6 +1955,12 @@ namespace Converter4Video
         {
             string bitrate = null;
             frameRate = frameRate.Split(' ')[0];
+            int fps;
+            if (!int.TryParse(frameRate, out fps))
+            {
+                //same as source: its rate is not known here, so the bitrate is reckoned for 24 fps
+                frameRate = "24";
+            }
 
             switch (size)
             {

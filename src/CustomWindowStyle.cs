@@ -31,6 +31,7 @@ namespace Converter4Video
         private void OnCloseWindow(object sender, MouseButtonEventArgs e)
         {
             MainWindow.Close();
+            e.Handled = true;
         }
     }
 }

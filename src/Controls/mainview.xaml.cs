@@ -48,10 +48,10 @@ namespace Converter4Video.Controls
         private void OnDrop(object sender, DragEventArgs e)
         {
             string[] filesPath = ((string[])e.Data.GetData(DataFormats.FileDrop, false));
-            foreach (var uri in filesPath.Select(path => new Uri(path)))
+            foreach (var path in filesPath)
             {
-                var fileName = Path.GetFileName(uri.LocalPath);
-                mainHandler.AddVideo(fileName, uri.LocalPath);
+                var fileName = Path.GetFileName(path);
+                mainHandler.AddVideo(fileName, path);
             }
         }
 

@@ -43,7 +43,7 @@ namespace Converter4Video.Forms
             {
                 C.ProgramDefaultDirectory = SetProgramDefaultDir();
             }
-            G.log("MainWindow constructor called after static initialization: " + (DateTime.Now - App.startupTime).Milliseconds + "ms");
+            G.log("MainWindow constructor called after static initialization: " + (DateTime.Now - App.startupTime).TotalMilliseconds + "ms");
 
             Handle = this;
             InitializeComponent();
@@ -210,7 +210,7 @@ namespace Converter4Video.Forms
             ProgramPreloadWindow.CloseForm();
             AppReady();
             G.log("MainWindow Loaded finished after calling Regscreen-Test after: "
-                + (DateTime.Now - App.startupTime).Milliseconds + "ms (" + closedBecauseDoesntWantToRegister + ")");
+                + (DateTime.Now - App.startupTime).TotalMilliseconds + "ms (" + closedBecauseDoesntWantToRegister + ")");
         }
 
         private void AppReady()

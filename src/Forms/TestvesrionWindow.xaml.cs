@@ -26,6 +26,7 @@ namespace Converter4Video.Forms
         {
             InitializeComponent();
             MouseLeftButtonDown += OnMoveWindow;
+            Header.MouseLeftButtonDown += (param0, param1) => { Handle.DragMove(); };
             Handle = this;
             ActualResttime = Resttime;
             ActualVersionHint = TestVersionHint;
@@ -45,7 +46,6 @@ namespace Converter4Video.Forms
                 if (Handle.WindowState == System.Windows.WindowState.Normal && Handle.IsActive &&
                     e.LeftButton == MouseButtonState.Pressed)
                 {
-                    Header.MouseLeftButtonDown += (param0, param1) => { Handle.DragMove(); };
                     Handle.DragMove();
                     e.Handled = true;
                 }

@@ -105,6 +105,7 @@ namespace Converter4Video.ViewModel
             if (Directory.Exists(ProgramDir))
             {
                 C.ProgramDefaultDirectory = ProgramDir;
+                G.Sk.SetEntry("ProgramDefaultDirectory", ProgramDir);
             }
             
             C.CreateThumbnails = CreateThumbnails;
@@ -184,11 +185,11 @@ namespace Converter4Video.ViewModel
             var dir = new FolderBrowserDialog();
             DialogResult result = dir.ShowDialog();
             string selectedPath = dir.SelectedPath;
+            dir.Dispose();
 
             if ( result == DialogResult.OK && !string.IsNullOrEmpty(selectedPath))
             {
                 ProgramDir = selectedPath;
-                G.Sk.SetEntry("ProgramDefaultDirectory", selectedPath);
 
                 System.Windows.Forms.MessageBox.Show(Converter4Video.Utils.Language.Instance.RestartApp, Converter4Video.Utils.Language.Instance.RestartAppHint);
             }

@@ -169,7 +169,9 @@ namespace Converter4Video.ViewModel
                             proc.PriorityClass = ProcessPriorityClass.BelowNormal;
                             proc.WaitForExit();
 
-                            _thumbnail = new BitmapImage(new Uri(TempThumb));
+                            _thumbnail = File.Exists(TempThumb)
+                                ? new BitmapImage(new Uri(TempThumb))
+                                : new BitmapImage(new Uri("/Converter4Video;component/Images/Icons/no-thumbnail.png", UriKind.Relative));
                         }
                     }
                     else if (!C.CreateThumbnails || !HasThumbnail)
@@ -235,6 +237,12 @@ namespace Converter4Video.ViewModel
             string err = stdError.ReadToEnd();
 
             p.WaitForExit();
+            p.Close();
+
+            if (err.IndexOf("Duration: ") < 0)
+            {
+                throw new InvalidDataException("ffmpeg found no duration in " + path);
+            }
 
             string duration = err.Substring(err.IndexOf("Duration: ") + ("Duration: ").Length, "00:00:00".Length);
 

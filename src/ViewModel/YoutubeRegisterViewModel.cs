@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows;
 using System.Windows.Input;
 using AbSettings;
@@ -38,8 +40,8 @@ namespace Converter4Video.ViewModel
         }
 
         /// <summary>
-        /// Refuses an empty account or password; keeps them (the password encrypted) when the
-        /// user wants them saved, else forgets them; then uploads and says where the video went.
+        /// Refuses an empty account or password; keeps them (the password encrypted for this Windows
+        /// user) when the user wants them saved, else forgets them; then uploads and says where the video went.
         /// </summary>
         public void Upload(object o)
         {
@@ -53,7 +55,8 @@ namespace Converter4Video.ViewModel
             if (C.MustSave)
             {
                 G.Sk.SetEntry("Username", Username);
-                G.Sk.SetEntry("Password", EncryptorEngine.EncryptString(password, Username));
+                G.Sk.SetEntry("Password", Convert.ToBase64String(ProtectedData.Protect(
+                    Encoding.Unicode.GetBytes(password), null, DataProtectionScope.CurrentUser)));
             }
             else
             {
