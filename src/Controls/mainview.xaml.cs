@@ -2,7 +2,6 @@ namespace Converter4Video.Controls
 {
     using System;
     using System.IO;
-    using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
