@@ -130,7 +130,7 @@ namespace Converter4Video
         //convert to all formats with expert settings
         public void ConvertToFormatExperts()
         {
-            //comand parts
+            //command parts
             string videoSize = null;
             string vCodec = null;
             string vCFrameSyn = null;
@@ -141,7 +141,7 @@ namespace Converter4Video
             string sRate = null;
             string aBitrate = null;
             string overwrite = " -y ";
-            string comand;
+            string command;
             string fileName;
             string directory;
 
@@ -422,8 +422,8 @@ namespace Converter4Video
 
             PathToOpen = TargetPath;
 
-            //ffmpeg comand
-            comand = " -i " + "\"" + SourcePath + "\"" + overwrite + videoSize + vCFrameSyn + vCodec + frameRate + vBitrate + aCodec + aChannel + sRate + aBitrate + " \"" + TargetPath + "\"";
+            //ffmpeg command
+            command = " -i " + "\"" + SourcePath + "\"" + overwrite + videoSize + vCFrameSyn + vCodec + frameRate + vBitrate + aCodec + aChannel + sRate + aBitrate + " \"" + TargetPath + "\"";
 
             Bgw = new BackgroundWorker();
             Bgw.WorkerSupportsCancellation = true;
@@ -435,7 +435,7 @@ namespace Converter4Video
             string filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             string path = filePath + "\\ffmpeg.exe";
 
-            ProcessStartInfo pro = new ProcessStartInfo(path, string.Format((comand)));
+            ProcessStartInfo pro = new ProcessStartInfo(path, command);
             pro.CreateNoWindow = false;
             pro.RedirectStandardError = true;
             pro.RedirectStandardOutput = true;
@@ -480,7 +480,7 @@ namespace Converter4Video
             string audioChannel = null;
             string sampleRate = null;
             string aBitrate = null;
-            string comand = null;
+            string command = null;
             string overwrite = null;
             string outputFile = null;
 
@@ -529,7 +529,7 @@ namespace Converter4Video
 
             PathToOpen = outputFile;
 
-            comand = " -i " + "\"" + sourceFile + "\"" + overwrite + audioCodec + audioChannel + sampleRate + aBitrate + "\"" + outputFile + "\"";
+            command = " -i " + "\"" + sourceFile + "\"" + overwrite + audioCodec + audioChannel + sampleRate + aBitrate + "\"" + outputFile + "\"";
 
             Bgw = new BackgroundWorker();
             Bgw.WorkerSupportsCancellation = true;
@@ -542,7 +542,7 @@ namespace Converter4Video
             string filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             Ffmpeg.StartInfo.WorkingDirectory = filePath;
             Ffmpeg.StartInfo.FileName = "ffmpeg.exe";
-            Ffmpeg.StartInfo.Arguments = comand;
+            Ffmpeg.StartInfo.Arguments = command;
             Ffmpeg.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 
             Bgw.RunWorkerAsync();
@@ -848,7 +848,7 @@ namespace Converter4Video
                 string filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 string path = filePath + "\\ffmpeg.exe";
 
-                ProcessStartInfo pro = new ProcessStartInfo(path, string.Format((command)));
+                ProcessStartInfo pro = new ProcessStartInfo(path, command);
                 pro.CreateNoWindow = false;
                 pro.RedirectStandardError = true;
                 pro.RedirectStandardOutput = true;
@@ -926,7 +926,7 @@ namespace Converter4Video
             string filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             string path = filePath + "\\ffmpeg.exe";
 
-            ProcessStartInfo pro = new ProcessStartInfo(path, string.Format((command)));
+            ProcessStartInfo pro = new ProcessStartInfo(path, command);
             pro.CreateNoWindow = false;
             pro.RedirectStandardError = true;
             pro.RedirectStandardOutput = true;
@@ -1033,9 +1033,9 @@ namespace Converter4Video
                 C.IsConverting = false;
                 VideoPanelViewModel.ResetSettings(FormatView.FormatsCont, HardwareView.DevicesCont);
             }
-            catch (Exception xy)
+            catch (Exception ex)
             {
-                G.log("Conversion was not succesfull " + xy + " File info " + fileInfo);
+                G.log("Conversion was not succesfull " + ex + " File info " + fileInfo);
             }
         }
 
@@ -1081,7 +1081,7 @@ namespace Converter4Video
         }
 
         //method for convert to all devices
-        public void OnDefaultHardwareConvert(string modell)
+        public void OnDefaultHardwareConvert(string model)
         {
             //size
             string videoSize = null;
@@ -1097,9 +1097,9 @@ namespace Converter4Video
             string aCodec = " -acodec libmp3lame ";
             string aSampleRate = " -ar 44100 ";
 
-            if (modell != null)
+            if (model != null)
             {
-                switch (modell)
+                switch (model)
                 {
                     case "Ipad3":
                         videoSize = " -s 2048x1536 ";
@@ -1355,7 +1355,7 @@ namespace Converter4Video
             string filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             string path = filePath + "\\ffmpeg.exe";
 
-            ProcessStartInfo pro = new ProcessStartInfo(path, string.Format((command)));
+            ProcessStartInfo pro = new ProcessStartInfo(path, command);
             pro.CreateNoWindow = false;
             pro.RedirectStandardError = true;
             pro.RedirectStandardOutput = true;
@@ -1526,8 +1526,7 @@ namespace Converter4Video
         
         public string GetVideoName(string fullName)
         {
-            string shortName = Path.GetFileNameWithoutExtension(fullName);
-            return shortName;
+            return Path.GetFileNameWithoutExtension(fullName);
         }
 
         //Dauer in Sekunden umrechnen
@@ -1542,10 +1541,10 @@ namespace Converter4Video
                     int minutes = 0;
                     int seconds = 0;
 
-                    string[] strArray = wholeDuration.Split(':');
-                    hours = int.Parse(strArray[0]);
-                    minutes = int.Parse(strArray[1]);
-                    seconds = int.Parse(strArray[2]);
+                    string[] parts = wholeDuration.Split(':');
+                    hours = int.Parse(parts[0]);
+                    minutes = int.Parse(parts[1]);
+                    seconds = int.Parse(parts[2]);
                     durationInSeconds = seconds + minutes * 60 + hours * 3600;
                 }
             }
@@ -1563,7 +1562,7 @@ namespace Converter4Video
             string resultFile = null;
             string source = null;
             string target = null;
-            string comment = null;
+            string volume = null;
             string fileExtension;
             string aspectRatio = null;
             string audioChannel = null;
@@ -1613,7 +1612,7 @@ namespace Converter4Video
                     bitRate = " -b:v 8000k ";
                     gop = " -g 15 ";
                     audioChannel = " -ab 256k -ac 2 ";
-                    comment = " -vol 359 ";
+                    volume = " -vol 359 ";
                     break;
                 case "Pal2":
                     target = " -target pal-dvd ";
@@ -1623,7 +1622,7 @@ namespace Converter4Video
                     bitRate = " -b:v 5000k ";
                     gop = " -g 13 ";
                     audioChannel = " -ab 128k -ac 1 ";
-                    comment = " -vol 256 ";
+                    volume = " -vol 256 ";
                     break;
                 case "Ntsc1":
                     target = " -target ntsc-dvd ";
@@ -1633,7 +1632,7 @@ namespace Converter4Video
                     bitRate = " -b:v 8000k ";
                     gop = " -g 18 ";
                     audioChannel = " -ab 256k -ac 2 ";
-                    comment = " -vol 359 ";
+                    volume = " -vol 359 ";
                     break;
                 case "Ntsc2":
                     target = " -target ntsc-dvd ";
@@ -1643,7 +1642,7 @@ namespace Converter4Video
                     bitRate = " -b:v 6000k ";
                     gop = " -g 13 ";
                     audioChannel = " -ab 128k -ac 1 ";
-                    comment = " -vol 256 ";
+                    volume = " -vol 256 ";
                     break;
                 case "MiniDvd":
                     videoSize = " -s 720x576 ";
@@ -1651,7 +1650,7 @@ namespace Converter4Video
                     bitRate = " -b:v 8000k ";
                     gop = " -g 12 ";
                     audioChannel = " -ab 256k -ac 2 ";
-                    comment = " -vol 256 ";
+                    volume = " -vol 256 ";
                     fs = " -fs 1400M ";
                     break;
                 case "SingleLayer":
@@ -1660,7 +1659,7 @@ namespace Converter4Video
                     bitRate = " -b:v 8000k ";
                     gop = " -g 12 ";
                     audioChannel = " -ab 256k -ac 2 ";
-                    comment = " -vol 256 ";
+                    volume = " -vol 256 ";
                     fs = " -fs 4700M ";
                     break;
                 case "DualLayer":
@@ -1669,7 +1668,7 @@ namespace Converter4Video
                     bitRate = " -b:v 8000k ";
                     gop = " -g 12 ";
                     audioChannel = " -ab 256k -ac 2 ";
-                    comment = " -vol 256 ";
+                    volume = " -vol 256 ";
                     fs = " -fs 8500M ";
                     break;
                 case "FourByThree":
@@ -1679,7 +1678,7 @@ namespace Converter4Video
                     bitRate = " -b:v 7000k ";
                     gop = " -g 12 ";
                     audioChannel = " -ab 256k -ac 2 ";
-                    comment = " -vol 256 ";
+                    volume = " -vol 256 ";
                     break;
                 case "SixteenByNine":
                     videoSize = " -s 720x576 ";
@@ -1688,7 +1687,7 @@ namespace Converter4Video
                     bitRate = " -b:v 7000k ";
                     gop = " -g 12 ";
                     audioChannel = " -ab 256k -ac 2 ";
-                    comment = " -vol 256 ";
+                    volume = " -vol 256 ";
                     break;
                 case "Loud":
                     videoSize = " -s 720x576 ";
@@ -1696,19 +1695,19 @@ namespace Converter4Video
                     bitRate = " -b:v 7000k ";
                     gop = " -g 12 ";
                     audioChannel = " -ab 512k -ac 2 ";
-                    comment = " -vol 512 ";
+                    volume = " -vol 512 ";
                     break;
                 case "Mute":
                     videoSize = " -s 720x576 ";
                     frameRate = " -r 29.97 ";
                     bitRate = " -b:v 7000k ";
                     gop = " -g 12 ";
-                    comment = " -an ";
+                    volume = " -an ";
                     break;
             }
 
             PathToOpen = resultFile;
-            string command = " -i " + "\"" + source + "\"" + overwriteSourceOutput + videoSize + frameRate + bitRate + gop + fs + aspectRatio + audioChannel + comment + target + "\"" + resultFile + "\"";
+            string command = " -i " + "\"" + source + "\"" + overwriteSourceOutput + videoSize + frameRate + bitRate + gop + fs + aspectRatio + audioChannel + volume + target + "\"" + resultFile + "\"";
 
             Bgw = new BackgroundWorker();
             Bgw.WorkerSupportsCancellation = true;
@@ -1720,7 +1719,7 @@ namespace Converter4Video
             string filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             string path = filePath + "\\ffmpeg.exe";
 
-            ProcessStartInfo pro = new ProcessStartInfo(path, string.Format((command)));
+            ProcessStartInfo pro = new ProcessStartInfo(path, command);
             pro.CreateNoWindow = false;
             pro.RedirectStandardError = true;
             pro.RedirectStandardOutput = true;
@@ -1756,13 +1755,13 @@ namespace Converter4Video
             }
         }
 
-        //convert to Blueray
+        //convert to Blu-ray
         public void OnConvertBluray(string quality)
         {
             string resultFile = null;
             string source = null;
             string target = null;
-            string comment = null;
+            string volume = null;
             string fileExtension;
             string aspectRatio = null;
             string audioChannel = null;
@@ -1812,7 +1811,7 @@ namespace Converter4Video
                     bitRate = " -b:v 8000k ";
                     gop = " -g 15 ";
                     audioChannel = " -ab 256k -ac 2 ";
-                    comment = " -vol 359 ";
+                    volume = " -vol 359 ";
                     break;
                 case "Pal2":
                     target = " -target pal-dvd ";
@@ -1822,7 +1821,7 @@ namespace Converter4Video
                     bitRate = " -b:v 5000k ";
                     gop = " -g 13 ";
                     audioChannel = " -ab 128k -ac 1 ";
-                    comment = " -vol 256 ";
+                    volume = " -vol 256 ";
                     break;
                 case "Ntsc1":
                     target = " -target ntsc-dvd ";
@@ -1832,7 +1831,7 @@ namespace Converter4Video
                     bitRate = " -b:v 8000k ";
                     gop = " -g 18 ";
                     audioChannel = " -ab 256k -ac 2 ";
-                    comment = " -vol 359 ";
+                    volume = " -vol 359 ";
                     break;
                 case "Ntsc2":
                     target = " -target ntsc-dvd ";
@@ -1842,7 +1841,7 @@ namespace Converter4Video
                     bitRate = " -b:v 6000k ";
                     gop = " -g 13 ";
                     audioChannel = " -ab 128k -ac 1 ";
-                    comment = " -vol 256 ";
+                    volume = " -vol 256 ";
                     break;
                 case "FourByThree":
                     videoSize = " -s 720x576 ";
@@ -1851,7 +1850,7 @@ namespace Converter4Video
                     bitRate = " -b:v 7000k ";
                     gop = " -g 12 ";
                     audioChannel = " -ab 256k -ac 2 ";
-                    comment = " -vol 256 ";
+                    volume = " -vol 256 ";
                     break;
                 case "SixteenByNine":
                     videoSize = " -s 720x576 ";
@@ -1860,7 +1859,7 @@ namespace Converter4Video
                     bitRate = " -b:v 7000k ";
                     gop = " -g 12 ";
                     audioChannel = " -ab 256k -ac 2 ";
-                    comment = " -vol 256 ";
+                    volume = " -vol 256 ";
                     break;
                 case "Loud":
                     videoSize = " -s 720x576 ";
@@ -1868,19 +1867,19 @@ namespace Converter4Video
                     bitRate = " -b:v 7000k ";
                     gop = " -g 12 ";
                     audioChannel = " -ab 512k -ac 2 ";
-                    comment = " -vol 512 ";
+                    volume = " -vol 512 ";
                     break;
                 case "Mute":
                     videoSize = " -s 720x576 ";
                     frameRate = " -r 29.97 ";
                     bitRate = " -b:v 7000k ";
                     gop = " -g 12 ";
-                    comment = " -an ";
+                    volume = " -an ";
                     break;
             }
 
             PathToOpen = resultFile;
-            string command = " -i " + "\"" + source + "\"" + overwriteSourceOutput + videoSize + frameRate + bitRate + gop + fs + aspectRatio + audioChannel + comment + target + "\"" + resultFile + "\"";
+            string command = " -i " + "\"" + source + "\"" + overwriteSourceOutput + videoSize + frameRate + bitRate + gop + fs + aspectRatio + audioChannel + volume + target + "\"" + resultFile + "\"";
 
             Bgw = new BackgroundWorker();
             Bgw.WorkerSupportsCancellation = true;
@@ -1892,7 +1891,7 @@ namespace Converter4Video
             string filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             string path = filePath + "\\ffmpeg.exe";
 
-            ProcessStartInfo pro = new ProcessStartInfo(path, string.Format((command)));
+            ProcessStartInfo pro = new ProcessStartInfo(path, command);
             pro.CreateNoWindow = false;
             pro.RedirectStandardError = true;
             pro.RedirectStandardOutput = true;
@@ -1983,13 +1982,13 @@ namespace Converter4Video
                     bitrate = " -b:v " + dvdBitrate.ToString(CultureInfo.InvariantCulture) + "k ";
                     break;
                 case "Tv":
-                    int tvResoultion = 640 * 480;
-                    int tvBitrate = tvResoultion * int.Parse(frameRate) / 5000;
+                    int tvResolution = 640 * 480;
+                    int tvBitrate = tvResolution * int.Parse(frameRate) / 5000;
                     bitrate = " -b:v " + tvBitrate.ToString(CultureInfo.InvariantCulture) + "k ";
                     break;
                 case "Mobile":
-                    int mobileResoultion = 320 * 240;
-                    int mobileBitrate = mobileResoultion * int.Parse(frameRate) / 5000;
+                    int mobileResolution = 320 * 240;
+                    int mobileBitrate = mobileResolution * int.Parse(frameRate) / 5000;
                     bitrate = " -b:v " + mobileBitrate.ToString(CultureInfo.InvariantCulture) + "k ";
                     break;
             }
