@@ -100,7 +100,7 @@ namespace Converter4Video.Forms
 
         #region Instance Properties
 
-        public AbGui.CustomizedFormSwitcher FormStwitcher
+        public AbGui.CustomizedFormSwitcher FormSwitcher
         {
             get
             {
@@ -307,16 +307,16 @@ namespace Converter4Video.Forms
             bool windowsXp = false;
             OperatingSystem os = System.Environment.OSVersion;
             int majorV = os.Version.Major;
-            if (majorV == (int)5)
+            if (majorV == 5)
             {
                 int minorV = os.Version.Minor;
-                if (minorV == (int)1)
+                if (minorV == 1)
                 {
                     windowsXp = true;
                 }
 
             }
-            else if (majorV > (int)5)
+            else if (majorV > 5)
             {
                 windowsXp = false;
             }

@@ -1,13 +1,12 @@
 namespace Converter4Video.Forms
 {
-    using System;
     using System.Threading;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Threading;
 
     /// <summary>
-    /// Логика взаимодействия для ProgramPreloadWindow.xaml
+    /// Interaction logic for ProgramPreloadWindow.xaml
     /// </summary>
     public partial class ProgramPreloadWindow : Window
     {
@@ -38,15 +37,15 @@ namespace Converter4Video.Forms
         {
             if (WindowLoading != null)
                 return;        
-            mThread = new Thread((ThreadStart)(() =>
+            mThread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext((SynchronizationContext)new DispatcherSynchronizationContext(Dispatcher.CurrentDispatcher));
+                SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext(Dispatcher.CurrentDispatcher));
                 WindowLoading = new ProgramPreloadWindow();
-                WindowLoading.Closed += (EventHandler)((s, e) => Dispatcher.CurrentDispatcher.BeginInvokeShutdown(DispatcherPriority.Background));
+                WindowLoading.Closed += (s, e) => Dispatcher.CurrentDispatcher.BeginInvokeShutdown(DispatcherPriority.Background);
 
                 WindowLoading.Show();
                 Dispatcher.Run();
-            }));                    
+            });                    
             ShowForm();
         }
     }

@@ -59,7 +59,7 @@ namespace Converter4Video.Forms
             Cursor = System.Windows.Input.Cursors.Arrow;
         }
 
-        private void Link_Click_1(object sender, EventArgs e)
+        private void Link_Click_Log_Folder(object sender, EventArgs e)
         {
             string logPath = String.Format("{0}\\Obrotia\\{1}\\", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), AbSettings.G.S.AppName);
 
@@ -75,21 +75,21 @@ namespace Converter4Video.Forms
             try
             {
                 Cursor = System.Windows.Input.Cursors.Wait;
-                string commandLindeArgument;
+                string commandLineArgument;
 
                 String editorLocation = System.IO.Path.Combine(AbSettings.G.GetAppDirectory(),
                     "AbFlexTransEditor.exe");
                 //ghost-language-file will be created if it is not existing at the moment
                 if (!File.Exists(AbSettings.G.GetLocalAppDataLangPath() + "default.lang"))
                 {
-                    commandLindeArgument = "default";
-                    Process.Start(editorLocation,commandLindeArgument);
+                    commandLineArgument = "default";
+                    Process.Start(editorLocation,commandLineArgument);
                 }
                 else
                 {
-                    commandLindeArgument = "filepath=\"" + AbSettings.G.GetLocalAppDataLangPath() +
+                    commandLineArgument = "filepath=\"" + AbSettings.G.GetLocalAppDataLangPath() +
                                            "default.lang\" appName=\"" + AbSettings.G.S.AppName + "\" showinstructions=true";
-                    Process.Start(editorLocation, commandLindeArgument);
+                    Process.Start(editorLocation, commandLineArgument);
                 }
             }
             catch (Exception)

@@ -26,7 +26,7 @@ namespace Converter4Video.Forms
         {
             InitializeComponent();
             MouseLeftButtonDown += OnMoveWindow;
-            Header.MouseLeftButtonDown += (param0, param1) => { Handle.DragMove(); };
+            Header.MouseLeftButtonDown += (sender, e) => { Handle.DragMove(); };
             Handle = this;
             ActualResttime = Resttime;
             ActualVersionHint = TestVersionHint;
