@@ -16,17 +16,17 @@ namespace Converter4Video.Controls
     public partial class QualityView : UserControl
     {
 
-		#region Public Variable Decleration
+		#region Public Variable Declaration
 
 		public static List<CustomizedQualityControl> AllQualityControls;
 
-		#endregion //Public Variable Decleration
+		#endregion //Public Variable Declaration
 
-		#region Private Variable Decleration
+		#region Private Variable Declaration
 
 		private string _formatType;
 
-		#endregion //Private Variable Decleration
+		#endregion //Private Variable Declaration
 
 		#region Constructor
 

@@ -9,7 +9,7 @@ namespace Converter4Video.Controls
 	/// </summary>
 	public partial class VideoPanel : UserControl
 	{
-		#region Public Variable Decleration
+		#region Public Variable Declaration
 		public static Image LoaderImage;
 		public static Image VideoPanelCheckImage;
 		public static TextBlock LoadHintText;
@@ -18,7 +18,7 @@ namespace Converter4Video.Controls
 		public static Button PlayBtn;
 		public static Button CloseBtn;
 		public static Button CheckBtn;
-		#endregion //Public Variable Decleration
+		#endregion //Public Variable Declaration
 
 		public VideoPanel()
 		{

@@ -332,7 +332,7 @@ namespace Converter4Video.ViewModel
         public void ConvertVideo(object o)
         {
 
-            Grid tmp = o as Grid;
+            Grid paramsGrid = o as Grid;
             string videoCodec = null;
             string audioCodec = null;
             string frameRate = null;
@@ -343,11 +343,11 @@ namespace Converter4Video.ViewModel
 
             #region Parsing o to get the chosen expert settings
 
-            for (int i = 0; i < tmp.Children.Count; i++)
+            for (int i = 0; i < paramsGrid.Children.Count; i++)
             {
-                if (tmp.Children[i] is ComboBox)
+                if (paramsGrid.Children[i] is ComboBox)
                 {
-                    ComboBox box = tmp.Children[i] as ComboBox;
+                    ComboBox box = paramsGrid.Children[i] as ComboBox;
                     switch (box.Name)
                     {
                         case "VideoCodecs":
@@ -402,14 +402,14 @@ namespace Converter4Video.ViewModel
 
         public void CancelConversion(object o)
         {
-            System.Windows.Window tmp = o as System.Windows.Window;
+            System.Windows.Window window = o as System.Windows.Window;
             foreach (CustomizedQualityControl item in Controls.QualityView.AllQualityControls)
             {
                 item.ControlRectangle.Fill = new BrushConverter().ConvertFromString("#606060") as Brush;
             }
             C.SelectedQuality = null;
             C.IsExpertsSettingsOn = false;
-            tmp.Close();
+            window.Close();
         }
         #endregion  
       

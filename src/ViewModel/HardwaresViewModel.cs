@@ -25,8 +25,8 @@ namespace Converter4Video.ViewModel
 
         public void ConvertForHardware(object o)
         {
-            Converter tmp = new Converter();
-            tmp.OnDefaultHardwareConvert(C.SelectedQuality);
+            Converter converter = new Converter();
+            converter.OnDefaultHardwareConvert(C.SelectedQuality);
             Forms.MainWindow.Switcher.ShowForm(Forms.MainWindow.mainView);
         }
 
@@ -44,8 +44,8 @@ namespace Converter4Video.ViewModel
 
         public void ConvertForDvd(object o)
         {
-            Converter tmp = new Converter();
-            tmp.OnConvertDvd(C.SelectedQuality);
+            Converter converter = new Converter();
+            converter.OnConvertDvd(C.SelectedQuality);
             Forms.MainWindow.Switcher.ShowForm(Forms.MainWindow.mainView, AbGui.FormSwitcher.MoveingTypes.SlideLeft);
         }
 
@@ -62,8 +62,8 @@ namespace Converter4Video.ViewModel
 
         public void ConvertForBluray(object o)
         {
-            Converter tmp = new Converter();
-            tmp.OnConvertBluray(C.SelectedQuality);
+            Converter converter = new Converter();
+            converter.OnConvertBluray(C.SelectedQuality);
             Forms.MainWindow.Switcher.ShowForm(Forms.MainWindow.mainView, AbGui.FormSwitcher.MoveingTypes.SlideLeft);
         }
 
@@ -79,8 +79,8 @@ namespace Converter4Video.ViewModel
         }
         public void ConvertForMp3(object o)
         {
-            Converter tmp = new Converter();
-            tmp.ConvertForMp3(C.SelectedQuality);
+            Converter converter = new Converter();
+            converter.ConvertForMp3(C.SelectedQuality);
             Forms.MainWindow.Switcher.ShowForm(Forms.MainWindow.mainView, AbGui.FormSwitcher.MoveingTypes.SlideLeft);
         }
 

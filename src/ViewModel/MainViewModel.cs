@@ -58,8 +58,7 @@ namespace Converter4Video.ViewModel
 
         private bool CanExecuteRemove(object o)
         {
-            bool bo = MainView.VideoPanelCont.Children.Count != 0 && C.ActivVideoView != null && !C.IsConverting;
-            return bo;
+            return MainView.VideoPanelCont.Children.Count != 0 && C.ActivVideoView != null && !C.IsConverting;
         }
 
         public void Remove(object o)
@@ -137,7 +136,7 @@ namespace Converter4Video.ViewModel
         }
         #endregion
 
-        #region Commmand for showing Upgrade/Pro
+        #region Command for showing Upgrade/Pro
 
         public ICommand UpgradeCommand
         {
@@ -219,7 +218,7 @@ namespace Converter4Video.ViewModel
 
         #endregion
 
-        #region Command for next Conversoin-step
+        #region Command for next Conversion-step
 
         private ICommand _continueCommand;
         public ICommand ContinueCommand

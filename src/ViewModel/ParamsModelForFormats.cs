@@ -5,10 +5,8 @@ namespace Converter4Video.ViewModel
 {
     class ParamsModelForFormats
     {
-        private string _formatType;
         public string FormatType { get; set; }
 
-        private string _titleType;
         public string TitleType { get; set; }
 
         public ParamsModelForFormats(string formatType)

@@ -220,7 +220,7 @@ namespace Converter4Video.ViewModel
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.CreateNoWindow = true;
             p.StartInfo.ErrorDialog = false;
-            p.StartInfo.RedirectStandardError = (true);
+            p.StartInfo.RedirectStandardError = true;
             p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 
 
@@ -244,7 +244,7 @@ namespace Converter4Video.ViewModel
                 throw new InvalidDataException("ffmpeg found no duration in " + path);
             }
 
-            string duration = err.Substring(err.IndexOf("Duration: ") + ("Duration: ").Length, "00:00:00".Length);
+            string duration = err.Substring(err.IndexOf("Duration: ") + "Duration: ".Length, "00:00:00".Length);
 
             //duration for deciding whether file has or has not thumbnail
             string[] d = duration.Split(':');
@@ -252,9 +252,9 @@ namespace Converter4Video.ViewModel
             int minutes = Convert.ToInt32(d[1]);
             int seconds = Convert.ToInt32(d[2]);
 
-            int min = (hours * 60 * 60) + (minutes * 60) + seconds;
+            int totalSeconds = (hours * 60 * 60) + (minutes * 60) + seconds;
 
-            if (min < 7)
+            if (totalSeconds < 7)
             {
                 HasThumbnail = false;
             }
